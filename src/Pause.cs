@@ -29,6 +29,7 @@ public class Pause : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
+		cam.GetComponent<FastBloom>().enabled = Controller.BLOOM;
 		// Clicking the sprite under the mouse toggles pause; hovering makes it fully opaque,
 		// otherwise it is drawn at 40% alpha.
 		if(transform.collider2D.OverlapPoint(cam.ScreenToWorldPoint(Input.mousePosition))) {
