@@ -62,9 +62,12 @@ namespace UnityEngine
             Input.mousePosition = pointer;
             Input.touches = touches;
             if (Input.pressed)
+            {
+                Vector2 point = Camera.main.ScreenToWorldPoint(pointer);
                 foreach (Collider2D c in Object.FindObjectsOfType<Collider2D>())
-                    if (c.OverlapPoint(Camera.main.ScreenToWorldPoint(pointer)))
+                    if (c.OverlapPoint(point))
                         Send(c.gameObject, "OnMouseDown");
+            }
 
             foreach (MonoBehaviour b in Behaviours())
                 if (started.Add(b))
