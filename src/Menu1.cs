@@ -23,7 +23,7 @@ public class Menu1 : MonoBehaviour {
 	public Camera cam;
 	public GUISkin skin;
 	public AudioClip buttonSound;
-	private bool toggleBloom = true;
+	private bool toggleBloom = Controller.BLOOM;
 	public MusicPlayer m;
 	public Controller c;
 	private bool options = false;

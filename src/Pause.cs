@@ -12,7 +12,7 @@ public class Pause : MonoBehaviour {
 	public Camera cam;
 	public GUISkin skin;
 	public AudioClip buttonSound;
-	private bool toggleBloom = true;
+	private bool toggleBloom = Controller.BLOOM;
 	
 	private bool options = false;
 	private bool main = false;

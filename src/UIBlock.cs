@@ -22,7 +22,10 @@ public class UIBlock : MonoBehaviour {
     {
         // If its block has been destroyed, the slot leaves the tray.
         if (block == null)
+        {
             control.remove(this);
+            Destroy(gameObject);
+        }
 	}
 
     public void tick()

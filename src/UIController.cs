@@ -65,13 +65,13 @@ public class UIController : MonoBehaviour
             }
         }
         // Non-stationary blocks only move through this tick. A block left outside x ±8.5 or y ±5
-        // with the button up is moved to the tray.
+        // with the button up is moved to the tray, unless it is stored there already (collider off).
         for (int i = 0; i < bs.Length; i++)
         {
             bs[i].tick();
             if (bs[i].transform.position.x > 8.5 || bs[i].transform.position.x < -8.5 || bs[i].transform.position.y > 5f || bs[i].transform.position.y < -5f)
             {
-                if (!Input.GetMouseButton(0))
+                if (!Input.GetMouseButton(0) && bs[i].collider2D.enabled)
                 {
                     UIBlock temp;
                     temp = (UIBlock)Instantiate(block);
@@ -91,7 +91,8 @@ public class UIController : MonoBehaviour
 
 
         // Slots tick after the blocks, so a stored block ends the frame at its slot.
-        for (int i = 0; i < blocks.Count; i++)
-            blocks[i].tick();
+        // A copy, since a slot that gives up its block removes itself from the list.
+        foreach (UIBlock slot in blocks.ToArray())
+            slot.tick();
 	}
 } // Class UIController

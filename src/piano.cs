@@ -7,6 +7,7 @@ public class piano : MonoBehaviour
     public AudioClip sound;
     public ParticleSystem tap;
     private bool canPlay = true;
+    private bool lit = false;
     
 
     public float colorChange = 0.2f;
@@ -61,13 +62,17 @@ public class piano : MonoBehaviour
             l = (Vector2)Camera.main.ScreenToWorldPoint(l);
             if (collider2D.OverlapPoint(l))
             {
-                // Releasing over the key dims it back and lets it play again.
+                // Releasing over the key dims it back, if a Began brightened it, and lets it play again.
                 if (j.phase == TouchPhase.Ended || j.phase == TouchPhase.Canceled)
                 {
                     canPlay = true;
-                    color.r -= colorChange;
-                    color.g -= colorChange;
-                    color.b -= colorChange;
+                    if (lit)
+                    {
+                        color.r -= colorChange;
+                        color.g -= colorChange;
+                        color.b -= colorChange;
+                    }
+                    lit = false;
                     
                     // Each return ends the whole loop, so later touches are ignored this frame.
                     return;
@@ -84,6 +89,7 @@ public class piano : MonoBehaviour
                     color.g += colorChange;
                     color.b += colorChange;
                     canPlay = false;
+                    lit = true;
                 }
 
                 spawnSys(l);

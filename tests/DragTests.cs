@@ -46,6 +46,19 @@ public class DragTests
         Assert.True(other.collider2D.enabled);
     }
 
+    [Fact]
+    public void AThirteenthBlockStoredPastTheBoundsStaysInItsSlot()
+    {
+        Play.Start("Level1");
+        Engine.setup += level => { for (int i = 0; i < 12; i++) UnityEngine.Object.Instantiate(GameObject.Find("Block")); };
+        Application.LoadLevel("Level1");
+        for (int i = 0; i < 13; i++)
+            Play.Run("frames 1", "mouse " + Play.At(0f, 1f), "down", "mouse " + Play.At(0f, -4.5f), "up");
+        Play.Run("frames 2");
+        Assert.Equal(13, UnityEngine.Object.FindObjectsOfType<UIBlock>().Length);
+        Assert.All(UnityEngine.Object.FindObjectsOfType<Block>(), block => Assert.Equal(1f, block.transform.localScale.x, 4));
+    }
+
     static Vector3 Round(Vector3 v)
     {
         return new Vector3(MathF.Round(v.x, 2), MathF.Round(v.y, 2), MathF.Round(v.z, 2));

@@ -53,6 +53,22 @@ public class MenuTests
     }
 
     [Fact]
+    public void BloomTurnedOffStaysOffThroughALevel()
+    {
+        Play.Start("Menu");
+        Play.Run("click 1", "frames 1", "click 5", "frames 1", "click 6", "frames 1", "click 0", "frames 1", "click 0", "frames 1");
+        string options = Play.Run("mouse " + Play.At(8f, 4.5f), "down", "up", "click 1", "frames 1", "gui");
+        Assert.Contains("5: toggle off", options);
+        Assert.DoesNotContain("Pause plays click", options);
+        Assert.False(Play.Get<FastBloom>("Main Camera").enabled);
+
+        Play.Run("click 6", "frames 1", "click 2", "frames 1");
+        Assert.Equal("Menu", Application.loadedLevelName);
+        Assert.False(Play.Get<FastBloom>("Main Camera").enabled);
+        Assert.False(Controller.BLOOM);
+    }
+
+    [Fact]
     public void ExitQuits()
     {
         Play.Start("Menu");
