@@ -69,7 +69,7 @@ public class Block : MonoBehaviour
                 // restored, so a thin block is easier to grab.
                 Vector3 scale = transform.localScale;
                 transform.localScale = new Vector3(scale.x * 4.5f, scale.y * 1.1f, scale.z);
-                picked = transform.collider2D.OverlapPoint((Vector2)cam.ScreenToWorldPoint(Input.mousePosition));
+                picked = transform.collider2D.OverlapPoint(cam.ScreenToWorldPoint(Input.mousePosition));
                 transform.localScale = scale;
 
             }

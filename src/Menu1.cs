@@ -45,9 +45,9 @@ public class Menu1 : MonoBehaviour {
 		// exists; otherwise the existing one is reused.
 		if (!GameObject.Find("MusicPlayer(Clone)")) {
 			Instantiate(m);
-			music = FindObjectOfType(typeof(MusicPlayer)) as MusicPlayer;
+			music = FindObjectOfType<MusicPlayer>();
 		}else {
-			music = FindObjectOfType(typeof(MusicPlayer)) as MusicPlayer;
+			music = FindObjectOfType<MusicPlayer>();
 		}
 			
 	}

@@ -42,7 +42,7 @@ public class UIBlock : MonoBehaviour {
         // Pressing the slot while nothing is held takes the block out. The collider comes back on,
         // the tray's halving is undone, and the block becomes held with picked set, so Block.tick
         // drags it.
-        if (mouseDown && transform.collider2D.OverlapPoint((Vector2)cam.ScreenToWorldPoint(Input.mousePosition)))
+        if (mouseDown && transform.collider2D.OverlapPoint(cam.ScreenToWorldPoint(Input.mousePosition)))
             if (c.b == null)
             {
                 Block temp = block;
@@ -55,7 +55,7 @@ public class UIBlock : MonoBehaviour {
             }
 
        
-        if(transform.collider2D.OverlapPoint((Vector2)cam.ScreenToWorldPoint(Input.mousePosition)))
+        if(transform.collider2D.OverlapPoint(cam.ScreenToWorldPoint(Input.mousePosition)))
         {
             GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 0.8f);
         }

@@ -46,7 +46,7 @@ public class UIController : MonoBehaviour
 
         // Releasing a held block over the tray stores it in a new slot with its collider off and
         // its scale halved.
-        if (c.b != null && transform.collider2D.OverlapPoint((Vector2)cam.ScreenToWorldPoint(Input.mousePosition)))
+        if (c.b != null && transform.collider2D.OverlapPoint(cam.ScreenToWorldPoint(Input.mousePosition)))
         {
             if(Input.GetMouseButtonUp(0))
             {  

@@ -59,7 +59,7 @@ public class piano : MonoBehaviour
         {
             Touch j = taps[i];
             Vector2 l = j.position;
-            l = (Vector2)Camera.main.ScreenToWorldPoint(l);
+            l = Camera.main.ScreenToWorldPoint(l);
             if (collider2D.OverlapPoint(l))
             {
                 // Releasing over the key dims it back, if a Began brightened it, and lets it play again.

@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine's objects: Object, GameObject, Component, Behaviour, MonoBehaviour
 // and Transform, as Unity 4 has them; not the engine itself.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -55,11 +54,6 @@ namespace UnityEngine
         public static T FindObjectOfType<T>() where T : Component
         {
             return FindObjectsOfType<T>().FirstOrDefault();
-        }
-
-        public static Object FindObjectOfType(Type type)
-        {
-            return FindObjectsOfType<Component>().FirstOrDefault(type.IsInstanceOfType);
         }
 
         public static bool operator ==(Object x, Object y)
