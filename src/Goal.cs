@@ -42,8 +42,7 @@ public class Goal : MonoBehaviour
         particle.startColor = color;
         particle.transform.position = transform.position;
 
-        Vector3 scale = new Vector3(1f, 0.55f, 0f);
-        transform.localScale = scale;
+        transform.localScale = new Vector3(1f, 0.55f, 0f);
 
         // The sprite stays hidden until every block is lit.
         GetComponent<SpriteRenderer>().enabled = false;
@@ -115,9 +114,8 @@ public class Goal : MonoBehaviour
         // Scale is multiplied by flareFlux each frame, and the factor inverts once x leaves
         // [1/max, max]. At 1.005 and 1.5, one swing from 1 takes about 81 frames.
         transform.localScale *= flareFlux;
-        Vector3 scale = transform.localScale;
 
-        if (scale.x > maxFlareFlux || transform.localScale.x < 1f / maxFlareFlux)
+        if (transform.localScale.x > maxFlareFlux || transform.localScale.x < 1f / maxFlareFlux)
             flareFlux = 1f / flareFlux;
 
         // done is mirrored onto a LevelComplete on the same object, if there is one.

@@ -80,8 +80,7 @@ public class LevelComplete : MonoBehaviour
         for (int i = 0; i < inputString.Length; i++)
         {
             string character = inputString.Substring(i, 1); int numVal;
-            bool itWorked = int.TryParse(character, out numVal);
-            if (itWorked)
+            if (int.TryParse(character, out numVal))
             {
                 retVal += character;
             }

@@ -45,11 +45,10 @@ public class UIBlock : MonoBehaviour {
         if (mouseDown && transform.collider2D.OverlapPoint(cam.ScreenToWorldPoint(Input.mousePosition)))
             if (c.b == null)
             {
-                Block temp = block;
-                c.b = temp;
-                temp.setPicked(true);
-                temp.collider2D.enabled = true;
-                temp.transform.localScale *= 2f;
+                c.b = block;
+                block.setPicked(true);
+                block.collider2D.enabled = true;
+                block.transform.localScale *= 2f;
                 control.remove(this);
                 Destroy(gameObject);
             }

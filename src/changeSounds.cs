@@ -22,7 +22,6 @@ public class changeSounds : MonoBehaviour
         if (act)
             return;
 
-        piano[] keys = FindObjectsOfType<piano>();
         // Requires objects key1 to key9, each with a piano, and at least nine clips.
         GameObject.Find("key1").GetComponent<piano>().sound = sounds[0];
         GameObject.Find("key2").GetComponent<piano>().sound = sounds[1];
@@ -45,9 +44,7 @@ public class changeSounds : MonoBehaviour
             GetComponent<SpriteRenderer>().color /= 0.8f;
 
         // Any other active button is brightened back and cleared, leaving one selected.
-        changeSounds[] vars = FindObjectsOfType<changeSounds>();
-
-        foreach (changeSounds temp in vars)
+        foreach (changeSounds temp in FindObjectsOfType<changeSounds>())
         {
             if (temp.gameObject.GetInstanceID() != this.gameObject.GetInstanceID() && temp.act == true)
             {
